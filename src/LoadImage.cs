@@ -1,0 +1,84 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+using System.Security.Cryptography.X509Certificates;
+
+public class LoadImage : MonoBehaviour
+{
+    private string WebUrl;
+
+    Texture2D tex;
+
+    WWW Link;
+
+    private void Start()
+    {
+        StartCoroutine(LoadImageInternet());
+        StartCoroutine(GetTextLInk());
+        StartCoroutine(GetTextBool());
+        Analytics.init();
+        
+    }
+
+    IEnumerator LoadImageInternet()
+    {
+        if (Application.internetReachability != NetworkReachability.NotReachable)
+        {
+            WebUrl = "http://203.0.113.10/unity-ads/api/getAdImg?id=2";
+            tex = new Texture2D(4,4, TextureFormat.DXT1, false);
+            Link = new WWW(WebUrl);
+            yield return Link;
+            Link.LoadImageIntoTexture(tex);
+            GameManager.Instance.texture = tex;
+        }
+    }
+    IEnumerator GetTextLInk()
+    {
+        if (Application.internetReachability != NetworkReachability.NotReachable)
+        {
+            using (UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/unity-ads/api/getAdPs?id=2"))
+            {
+                yield return www.SendWebRequest();
+
+                if (www.isNetworkError || www.isHttpError)
+                {
+                    Debug.Log(www.error);
+                }
+                else
+                {
+
+
+                    // Or retrieve results as binary data
+                    GameManager.Instance.link = www.downloadHandler.text;
+                    Debug.Log(www.downloadHandler.text);
+                    byte[] results = www.downloadHandler.data;
+                }
+            }
+        }  
+    }
+    IEnumerator GetTextBool()
+    {
+        if (Application.internetReachability != NetworkReachability.NotReachable)
+        {
+            using (UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/unity-ads/api/getAdStatus?id=2"))
+            {
+                yield return www.SendWebRequest();
+
+                if (www.isNetworkError || www.isHttpError)
+                {
+                    Debug.Log(www.error);
+                }
+                else
+                {
+
+                    Debug.Log(www.downloadHandler.text);
+                    GameManager.Instance.boolyesno = www.downloadHandler.text;
+                    // Or retrieve results as binary data
+                    byte[] results = www.downloadHandler.data;
+                }
+            }
+        }  
+    }
+}

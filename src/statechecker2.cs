@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.AI;
+/// <summary>
+/// Links enemy movement to animator layer 0: the lay-down states stop the agent and enemyAI, and
+/// run resumes both.
+/// </summary>
+public class statechecker2 : StateMachineBehaviour {
+	override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		// This checks the layer 0 current state, not the entered state, so during a transition it
+		// may still report the old one.
+		if(animator.GetCurrentAnimatorStateInfo(0).IsName("layDown")) {
+			GameObject go = animator.gameObject;
+			go.GetComponent<enemyAI> ().enabled = false;
+			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = true;
+		}
+		if(animator.GetCurrentAnimatorStateInfo(0).IsName("run")) {
+			GameObject go = animator.gameObject;
+			go.GetComponent<enemyAI> ().enabled = true;
+			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = false;
+			// Run speed is fixed at 2, overriding the agent's own setting.
+			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().speed = 2;
+		}
+
+		if(animator.GetCurrentAnimatorStateInfo(0).IsName("layDown1")) {
+			GameObject go = animator.gameObject;
+			go.GetComponent<enemyAI> ().enabled = false;
+			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = true;
+		}
+	}
+		
+	override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		// Run settings are reapplied every frame in case something else stopped the agent.
+		if (animator.GetCurrentAnimatorStateInfo (0).IsName ("run")) {
+			GameObject go = animator.gameObject;
+			go.GetComponent<enemyAI> ().enabled = true;
+			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = false;
+			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().speed = 2;
+		}
+	}
+}
