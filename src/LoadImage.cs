@@ -8,6 +8,8 @@ using System.Security.Cryptography.X509Certificates;
 public class LoadImage : MonoBehaviour
 {
     private string WebUrl;
+    // The ad server's base address, from which the three requests are built.
+    public string ServerUrl = "http://203.0.113.10";
 
     Texture2D tex;
 
@@ -26,7 +28,7 @@ public class LoadImage : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            WebUrl = "http://203.0.113.10/unity-ads/api/getAdImg?id=2";
+            WebUrl = ServerUrl + "/unity-ads/api/getAdImg?id=2";
             tex = new Texture2D(4,4, TextureFormat.DXT1, false);
             Link = new WWW(WebUrl);
             yield return Link;
@@ -38,7 +40,7 @@ public class LoadImage : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            using (UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/unity-ads/api/getAdPs?id=2"))
+            using (UnityWebRequest www = UnityWebRequest.Get(ServerUrl + "/unity-ads/api/getAdPs?id=2"))
             {
                 yield return www.SendWebRequest();
 
@@ -62,7 +64,7 @@ public class LoadImage : MonoBehaviour
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
-            using (UnityWebRequest www = UnityWebRequest.Get("http://203.0.113.10/unity-ads/api/getAdStatus?id=2"))
+            using (UnityWebRequest www = UnityWebRequest.Get(ServerUrl + "/unity-ads/api/getAdStatus?id=2"))
             {
                 yield return www.SendWebRequest();
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TsBridge;
 using GoogleMobileAds.Api;
 using EasyMobile;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.EventSystems;
 
 public class gameControler : MonoBehaviour
 {
@@ -417,6 +416,11 @@ public class gameControler : MonoBehaviour
         rewardText[1].text = "" + currency;
 
         gameConstants.updateCurrency(currency);
+    }
+
+    void playNewHeliAnim()
+    {
+        levelAnimations[1].SetActive(true);
     }
 
     void timezero()

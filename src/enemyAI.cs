@@ -1,0 +1,5 @@
+/// <summary>
+/// The killers' agent steering, which is runAI's.
+/// </summary>
+public class enemyAI : runAI {
+}
