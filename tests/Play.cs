@@ -16,15 +16,15 @@ static class Play {
 		TsAdsManager.FirstTimeFlag = false;
 		Console.SetOut (output = new StringWriter ());
 		Host.Start ();
-		string boot = output.ToString ();
-		return boot + Do (script);
+		return Do (script);
 	}
 
-	// Goes on from where the last commands left the game; returns what these printed.
+	// Goes on from where the last commands left the game; returns what was printed since.
 	public static string Do (string script) {
-		output.GetStringBuilder ().Clear ();
 		foreach (var line in script.Split ('\n')) Host.Do (line);
-		return output.ToString ();
+		string printed = output.ToString ();
+		output.GetStringBuilder ().Clear ();
+		return printed;
 	}
 
 	public static bool Active (string name) {
