@@ -85,6 +85,25 @@ public static class Scenes {
 		Button ("acceptBtn", menu.privacyBox, menu.acceptBtn);
 		Button ("declineBtn", menu.privacyBox, menu.declineBtn);
 		Button ("visiSite", menu.privacyBox, menu.visiSite);
+
+		Go ("tapArrow", menu.playBox).AddComponent<ArrowEffect> ();
+		Go ("sunRays", canvas).AddComponent<Rotation> ();
+		Go ("spinner", canvas).AddComponent<LoopRotate> ();
+		var glow = Go ("glow", canvas);
+		glow.AddComponent<Image> ();
+		glow.AddComponent<UIopacityHandler> ().fadingValue = 0.3f;
+		var stars = Go ("stars");
+		stars.AddComponent<tk2dSprite> ();
+		stars.AddComponent<BlinkEffect> ();
+		Go ("clouds").AddComponent<ScrollScript> ();
+		var ball = Go ("dragBall");
+		ball.AddComponent<BoxCollider> ();
+		ball.AddComponent<Drag> ();
+		var glass = Go ("glass");
+		glass.AddComponent<Collider2D> ();
+		glass.AddComponent<CollisionScript> ();
+		foreach (var crack in new[] { "crack1", "crack1", "crack2" }) Go (crack, glass).AddComponent<Collider2D> ();
+		for (int i = 1; i <= 5; i++) Particles ("crackParticle" + i, glass);
 	}
 
 	public static void LevelSelection () {
@@ -113,6 +132,14 @@ public static class Scenes {
 		Button ("acceptBtn", levels.privacyBox, levels.acceptBtn);
 		Button ("declineBtn", levels.privacyBox, levels.declineBtn);
 		Button ("visiSite", levels.privacyBox, levels.visiSite);
+
+		Go ("levelArrow", levels.levelSelection, new Vector3 (1, 2, 5)).AddComponent<DownArrowEffect> ();
+		Go ("swipeArrow", levels.levelSelection, new Vector3 (1, 2, 5)).AddComponent<LeftArrowEffect> ();
+		var background = Go ("background");
+		background.AddComponent<Renderer> ();
+		Particles ("collision", background);
+		Particles ("partical1", background);
+		background.AddComponent<bgScrollling> ().speed = 0.1f;
 	}
 
 	public static void WeaponShop () {
@@ -126,6 +153,8 @@ public static class Scenes {
 			var model = Go ("weapon" + (i + 1), shop.hoverBoards [i]);
 			model.AddComponent<Animator> ();
 			model.AddComponent<BoxCollider> ();
+			model.AddComponent<AutoMoveAndRotate> ();
+			model.AddComponent<TouchControl> ();
 		}
 		shop.warnings = new[] { Go ("coinsWarning500", canvas, false), Go ("coinsWarning1000", canvas, false) };
 		shop.hoverWarning = new[] { Go ("unlockedMsg", canvas, false), Go ("adNotReadyMsg", canvas, false), Go ("adRewardMsg", canvas, false) };
@@ -161,6 +190,9 @@ public static class Scenes {
 			foreach (var bone in new[] { "spine", "leftLeg", "rightLeg" }) Go (bone, model).AddComponent<BoxCollider> ();
 		}
 		game.levelAnimations = new[] { Go ("introAnimation", null, false), Go ("heliAnimation", null, false) };
+		var heliCam = Go ("heliCam", game.levelAnimations [1]);
+		heliCam.tag = "heliCam";
+		heliCam.AddComponent<LoopRotate> ();
 		game.fadingScript = Go ("fader").AddComponent<fadingProcess> ();
 		game.fadingScript.gameObject.AddComponent<Image> ().color = new Color (0, 0, 0, 0);
 		game.fadingScript.enabled = false;
@@ -221,6 +253,36 @@ public static class Scenes {
 			g.tag = tag;
 			g.AddComponent<BoxCollider> ();
 		}
-		if (number == 1) Many ("tag", 8, level, true).ToList ().ForEach (t => t.transform.localScale = Vector3.zero);
+		if (number == 1) LevelOne (level);
+	}
+
+	// The first level's extras: the tutorial tags, a bomb, and the traffic.
+	static void LevelOne (GameObject level) {
+		Many ("tag", 8, level, true).ToList ().ForEach (t => t.transform.localScale = Vector3.zero);
+		Go ("tagsGuide", level).AddComponent<tagScrript> ();
+		var bomb = Go ("bomb", level, new Vector3 (15, 0, 15));
+		bomb.tag = "bombPlant";
+		bomb.AddComponent<LoopRotate> ();
+		Car ("truck", level, new Vector3 (-20, 0, -10), moveTween.movingType.x, new Vector3 (20, 0, 0), moveTween.permission.withOut, "runningCar");
+		Car ("nearCar", level, new Vector3 (5, 0, 3), moveTween.movingType.x, new Vector3 (-10, 0, 0), moveTween.permission.with, "Untagged");
+		Car ("farCar", level, new Vector3 (30, 0, 30), moveTween.movingType.z, new Vector3 (0, 0, 0), moveTween.permission.with, "Untagged");
+		var boat = Go ("boat", level, new Vector3 (5, 0, -30)).AddComponent<moveTween> ();
+		boat.movement = moveTween.movementType.pinpong;
+		boat.pos = new Vector3 (15, 0, 0);
+		boat.timeTaken = 2;
+	}
+
+	// A car with its body and two wheels; one that waits for the player starts with its wheels still.
+	static void Car (string name, GameObject level, Vector3 start, moveTween.movingType direction, Vector3 end, moveTween.permission permission, string bodyTag) {
+		var car = Go (name, level, start);
+		Go (name + "Body", car).tag = bodyTag;
+		for (int i = 1; i <= 2; i++) Go (name + "Wheel" + i, car).AddComponent<AutoMoveAndRotate> ().enabled = permission == moveTween.permission.withOut;
+		var move = car.AddComponent<moveTween> ();
+		move.direction = direction;
+		move.pos = end;
+		move.timeTaken = 4;
+		move.delay = 0.5f;
+		move.permissionType = permission;
+		move.assignTag = move.rotateTires = true;
 	}
 }

@@ -264,7 +264,7 @@ public class gameControler : MonoBehaviour
             gameLevels[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1].SetActive(true);
             if (PlayerPrefs.GetInt(gameConstants.currentLevel) == 1)
             {
-                GameManager.Instance.showtag = false;
+                GameManager.Instance.showtag = true;
             }
             if (gameConstants.playBgSound)
             {
