@@ -248,12 +248,31 @@ public static class Scenes {
 		escape.AddComponent<BoxCollider> ();
 		escape.AddComponent<prisonEscapeChecker> ();
 		Go ("escapeMarker", escape, false);
-		foreach (var tag in new[] { "knife", "run", "companion" }) {
-			var g = Go (tag == "run" ? "runner" : tag, level, new Vector3 (0, 0, 40));
-			g.tag = tag;
-			g.AddComponent<BoxCollider> ();
-		}
+		Go ("knife", level, new Vector3 (30, 0, 20)).AddComponent<BoxCollider> ().tag = "knife";
+		Person ("runner", "run", level, new Vector3 (0, 0, 40)).AddComponent<runAI> ().targetToFollew = escape;
+		var killer = Person ("killer", "killer", level, new Vector3 (40, 0, 20));
+		killer.AddComponent<enemyAI> ().targetToFollew = target;
+		killer.GetComponent<Animator> ().behaviours.AddRange (new StateMachineBehaviour[] { new statechecker2 (), new statechecker3 () });
+		var companion = Person ("companion", "companion", level, new Vector3 (-10, 0, 40));
+		companion.AddComponent<runAI> ().targetToFollew = escape;
+		companion.GetComponent<runAI> ().enabled = companion.GetComponent<NavMeshAgent> ().enabled = false;
+		companion.GetComponent<Animator> ().behaviours.Add (new statechecker ());
+		var prisoner = Person ("prisoner", "Untagged", level, new Vector3 (5, 0, 5));
+		prisoner.AddComponent<prisonerPatroling> ();
+		prisoner.GetComponent<Animator> ().behaviours.Add (new statechecker ());
+		Person ("bystander", "Untagged", level, new Vector3 (-5, 0, 10)).GetComponent<Animator> ().behaviours.Add (new stateMachineBehavior ());
 		if (number == 1) LevelOne (level);
+	}
+
+	// Someone in the level: collider, agent, animator and threat bar.
+	static GameObject Person (string name, string tag, GameObject level, Vector3 position) {
+		var g = Go (name, level, position);
+		g.tag = tag;
+		g.AddComponent<BoxCollider> ();
+		g.AddComponent<NavMeshAgent> ();
+		g.AddComponent<Animator> ();
+		g.AddComponent<threatBarHandler> ();
+		return g;
 	}
 
 	// The first level's extras: the tutorial tags, a bomb, and the traffic.

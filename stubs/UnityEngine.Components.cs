@@ -28,6 +28,7 @@ namespace UnityEngine {
 		public virtual void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateUpdate (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
 		public virtual void OnStateMachineEnter (Animator animator, int stateMachinePathHash) { }
+		public override string ToString () { return GetType ().Name; }
 	}
 
 	// Holds the current state by name; a trigger enters the state of the same name, as the
