@@ -61,4 +61,18 @@ public class MenuTests {
 		Assert.Same (music, GameObject.Find ("bgSound").GetComponent<AudioSource> ());
 		Assert.Equal ("menuMusic", music.clip.name);
 	}
+
+	[Fact]
+	public void LevelSelectionOffersThePromptAgain () {
+		Play.Start ("tap declineBtn\ntap playFunc\nwait 1\ntap PrivacyPolicy");
+		Assert.True (Play.Active ("privacyBox"));
+		Assert.Contains ("[url] http://studio.example/privacy-policy.html", Play.Do ("tap visiSite"));
+		Assert.False (Play.Active ("privacyBox"));
+		Play.Do ("tap PrivacyPolicy\ntap declineBtn");
+		Assert.False (Play.Active ("privacyBox"));
+		Assert.Equal (0, PlayerPrefs.GetInt (gameConstants.privacy));
+		Play.Do ("tap PrivacyPolicy\ntap acceptBtn");
+		Assert.False (Play.Active ("privacyBox"));
+		Assert.Equal (2, PlayerPrefs.GetInt (gameConstants.privacy));
+	}
 }
