@@ -221,7 +221,7 @@ public static class Scenes {
 		game.wellDoneStars = Many ("star", 3, game.popUps [4]);
 		game.rewardText = new[] { Label ("coinsWon", game.popUps [0]), Label ("coinsWon", game.popUps [4]) };
 		Button ("nextLevel", game.popUps [0], game.nextLevel);
-		foreach (int i in new[] { 0, 1, 2, 3, 4 }) {
+		for (int i = 0; i < 5; i++) {
 			Button ("restart", game.popUps [i], game.restart);
 			Button ("menuBtn", game.popUps [i], game.menuBtn);
 		}

@@ -27,9 +27,7 @@ namespace UnityEngine.UI {
 		public Texture texture;
 	}
 
-	public class Slider : Behaviour {
-		public float value;
-	}
+	public class Slider : Behaviour { }
 
 	// The scene wires a click to its handler's method, as the editor's OnClick list does.
 	public class Button : Behaviour {
