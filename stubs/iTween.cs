@@ -12,7 +12,7 @@ public class iTween : MonoBehaviour {
 	Hashtable args;
 	Vector3 from, to;
 	float duration, elapsed, delay;
-	bool begun;
+	bool begun, local;
 
 	public static Hashtable Hash (params object[] args) {
 		var h = new Hashtable ();
@@ -29,19 +29,18 @@ public class iTween : MonoBehaviour {
 		t.kind = kind;
 		t.args = args;
 		t.delay = t.Number ("delay", 0);
+		t.local = args ["islocal"] is bool b && b;
 	}
 
 	float Number (string key, float otherwise) { return args.ContainsKey (key) ? Convert.ToSingle (args [key]) : otherwise; }
 
 	Vector3 value {
 		get {
-			bool local = args ["islocal"] is bool b && b;
 			if (kind == 'm') return local ? transform.localPosition : transform.position;
 			if (kind == 'r') return local ? transform.localEulerAngles : transform.eulerAngles;
 			return transform.localScale;
 		}
 		set {
-			bool local = args ["islocal"] is bool b && b;
 			if (kind == 'm' && local) transform.localPosition = value;
 			else if (kind == 'm') transform.position = value;
 			else if (kind == 'r' && local) transform.localEulerAngles = value;
