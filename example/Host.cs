@@ -3,6 +3,7 @@
 // from standard input (see README.md).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -70,9 +71,9 @@ public static class Host {
 			Engine.axes [string.Join (" ", a [1..^1])] = float.Parse (a [^1]);
 			break;
 		case "hit":
-			var other = Find (a [2]);
-			Find (a [1]).SendMessage ("OnTriggerEnter", other.GetComponent<Collider> ());
-			Find (a [1]).SendMessage ("OnTriggerEnter2D", other.GetComponent<Collider2D> ());
+			GameObject trigger = Find (a [1]), other = Find (a [2]);
+			trigger.SendMessage ("OnTriggerEnter", other.GetComponent<Collider> ());
+			trigger.SendMessage ("OnTriggerEnter2D", other.GetComponent<Collider2D> ());
 			break;
 		case "state":
 			Find (a [1]).GetComponent<Animator> ().Play (a [2]);
@@ -126,7 +127,7 @@ public static class Host {
 		var t = g.transform;
 		Console.WriteLine (g.name + (g.activeInHierarchy ? "" : " (inactive)") + ", tag " + g.tag + ", position " + t.position + ", rotation " + t.eulerAngles + ", scale " + t.localScale);
 		foreach (var c in g.GetComponents<Component> ().Where (c => !(c is Transform))) {
-			var values = new System.Collections.Generic.List<string> ();
+			var values = new List<string> ();
 			for (var k = c.GetType (); k != typeof (Component); k = k.BaseType)
 				foreach (var m in k.GetMembers (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
 					if (m is FieldInfo fi) values.Add (m.Name + " " + Format (fi.GetValue (c)));
