@@ -84,9 +84,7 @@ namespace UnityEngine {
 		static void Kill (GameObject g) {
 			if (g.dead) return;
 			foreach (var c in g.transform.kids.ToArray ()) Kill (c.gameObject);
-			if (g.activeInHierarchy)
-				foreach (var b in g.comps.OfType<Behaviour> ())
-					if (b.enabled && b.awoken) Send (b, "OnDisable");
+			g.SendOnDisable ();
 			g.dead = true;
 			foreach (var c in g.comps) c.dead = true;
 			objects.Remove (g);
@@ -193,10 +191,14 @@ namespace UnityEngine {
 		}
 
 		static void Disable (GameObject g) {
-			if (!g.activeInHierarchy) return;
-			foreach (var b in g.comps.OfType<Behaviour> ())
-				if (b.enabled && b.awoken) Engine.Send (b, "OnDisable");
+			g.SendOnDisable ();
 			foreach (var c in g.transform.kids) Disable (c.gameObject);
+		}
+
+		internal void SendOnDisable () {
+			if (!activeInHierarchy) return;
+			foreach (var b in comps.OfType<Behaviour> ())
+				if (b.enabled && b.awoken) Engine.Send (b, "OnDisable");
 		}
 
 		public T AddComponent<T> () where T : Component, new() {
