@@ -249,10 +249,12 @@ public static class Scenes {
 		escape.AddComponent<prisonEscapeChecker> ();
 		Go ("escapeMarker", escape, false);
 		Go ("knife", level, new Vector3 (30, 0, 20)).AddComponent<BoxCollider> ().tag = "knife";
-		Person ("runner", "run", level, new Vector3 (0, 0, 40)).AddComponent<runAI> ().targetToFollew = escape;
+		var runner = Person ("runner", "run", level, new Vector3 (0, 0, 40));
+		runner.AddComponent<runAI> ().targetToFollew = escape;
+		runner.GetComponent<Animator> ().behaviours.Add (new statechecker3 ());
 		var killer = Person ("killer", "killer", level, new Vector3 (40, 0, 20));
 		killer.AddComponent<enemyAI> ().targetToFollew = target;
-		killer.GetComponent<Animator> ().behaviours.AddRange (new StateMachineBehaviour[] { new statechecker2 (), new statechecker3 () });
+		killer.GetComponent<Animator> ().behaviours.Add (new statechecker2 ());
 		var companion = Person ("companion", "companion", level, new Vector3 (-10, 0, 40));
 		companion.AddComponent<runAI> ().targetToFollew = escape;
 		companion.GetComponent<runAI> ().enabled = companion.GetComponent<NavMeshAgent> ().enabled = false;

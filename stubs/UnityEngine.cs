@@ -78,7 +78,16 @@ namespace UnityEngine {
 			loading = false;
 			foreach (var g in objects.Skip (first).ToArray ()) Wake (g);
 			Console.WriteLine ("[scene] " + i + " loaded");
+			Starts ();
 			Flush ();
+		}
+
+		// Start comes before a behaviour's first Update; a new scene's run as it loads, before any input.
+		static Behaviour[] Starts () {
+			var all = objects.ToArray ().SelectMany (g => g.comps.OfType<Behaviour> ()).ToArray ();
+			foreach (var b in all)
+				if (Live (b) && !b.started) { b.started = true; Send (b, "Start"); }
+			return all;
 		}
 
 		static void Kill (GameObject g) {
@@ -104,9 +113,7 @@ namespace UnityEngine {
 			now += Time.deltaTime;
 			if (async != null) async.progress = Math.Min (0.9f, async.progress + 0.3f);
 			if (mouse && pressed) pressed.SendMessage ("OnMouseDrag");
-			var all = objects.ToArray ().SelectMany (g => g.comps.OfType<Behaviour> ()).ToArray ();
-			foreach (var b in all)
-				if (Live (b) && !b.started) { b.started = true; Send (b, "Start"); }
+			var all = Starts ();
 			foreach (var b in all) if (Live (b) && b.started) Send (b, "FixedUpdate");
 			foreach (var b in all) if (Live (b) && b.started) Send (b, "Update");
 			foreach (var r in routines.ToArray ()) {

@@ -30,6 +30,12 @@ public class AITests {
 	}
 
 	[Fact]
+	public void RunnersRunStateKeepsItsAgentGoingAtSpeedTwo () {
+		Play.Start (GameplayTests.toLevel + "\nstate runner run");
+		Assert.Equal (2, Find ("runner").GetComponent<NavMeshAgent> ().speed);
+	}
+
+	[Fact]
 	public void LyingDownStopsTheKillerAndRunningStartsItAtSpeedTwo () {
 		Play.Start (GameplayTests.toLevel + "\nstate killer layDown\nwait 1");
 		var killer = Find ("killer");

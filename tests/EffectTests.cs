@@ -17,17 +17,17 @@ public class EffectTests {
 		Assert.Equal ("(0.99, 1.00, 1.00)", T ("tapArrow").localScale.ToString ());
 		Assert.Equal ("(1.05, 1.05, 1.00)", T ("playFunc").localScale.ToString ());
 		Assert.Equal ("(0.00, 0.00, 358.50)", T ("PrivacyPolicy").eulerAngles.ToString ());
-		Assert.Equal ("(0.00, 0.00, 358.60)", T ("sunRays").eulerAngles.ToString ());
-		Assert.Equal ("(0.00, 0.00, 345.60)", T ("spinner").eulerAngles.ToString ());
+		Assert.Equal ("(0.00, 0.00, 358.20)", T ("sunRays").eulerAngles.ToString ());
+		Assert.Equal ("(0.00, 0.00, 344.70)", T ("spinner").eulerAngles.ToString ());
 		Play.Do ("tap playFunc\nwait 0.3");
-		Assert.Equal ("(1.00, 1.85, 1.15)", T ("levelArrow").position.ToString ());
-		Assert.Equal ("(1.15, 2.00, 1.15)", T ("swipeArrow").position.ToString ());
+		Assert.Equal ("(1.00, 1.84, 0.95)", T ("levelArrow").position.ToString ());
+		Assert.Equal ("(1.16, 2.00, 0.95)", T ("swipeArrow").position.ToString ());
 	}
 
 	[Fact]
 	public void LoopRotateSpinsBombAndHelicopterCameraAboutY () {
 		Play.Start (GameplayTests.toLevel + "\nset runTargetDead 1\nwait 2.5");
-		Assert.Equal ("(0.00, 333.80, 0.00)", T ("bomb").eulerAngles.ToString ());
+		Assert.Equal ("(0.00, 333.60, 0.00)", T ("bomb").eulerAngles.ToString ());
 		Assert.Equal ("(0.00, 355.20, 0.00)", T ("heliCam").eulerAngles.ToString ());
 	}
 

@@ -34,6 +34,14 @@ public class LevelSelectionTests {
 		Assert.True (Play.Active ("highlight1"));
 	}
 
+	[Fact]
+	public void ATapStraightAfterTheLoadMeetsTheLevelPickerSetUp () {
+		var printed = Play.Start ("tap acceptBtn\ntap playFunc\ntap levelLoad\nwait 1");
+		Assert.DoesNotContain ("exception", printed);
+		Assert.Equal (2, SceneManager.GetActiveScene ().buildIndex);
+		Assert.Equal (1, PlayerPrefs.GetInt (gameConstants.currentLevel));
+	}
+
 	static bool Interactable (string button) {
 		return GameObject.Find (button).GetComponent<CanvasGroup> ().interactable;
 	}
