@@ -607,6 +607,8 @@ public class gameControler : MonoBehaviour
         {
             once = true;
             gameWin = true;
+            // The clock stops as the win begins; the win popup pays for the seconds left now.
+            starttime = false;
             hideControls();
             playerCam.SetActive(false);
 
@@ -647,7 +649,8 @@ public class gameControler : MonoBehaviour
             timetxt.text = string.Format("{0:00}:{1:00}", min, sec);
 
             // Once the timer reaches 3 seconds, timeOver is set even before the loss is triggered.
-            // From then on, the guards in gameWinFunc and resumeGame no longer pass.
+            // From then on, the guards of resumeGame and of gameWinFunc for a win begun later no
+            // longer pass; a win begun earlier has already stopped the timer.
             if (Timer <= 3)
             {
                 timeOver = true;

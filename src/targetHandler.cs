@@ -11,15 +11,17 @@ public class targetHandler : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other) //Enter Knife to the Target (Cube)
 	{
-		// Only objects tagged "knife" end the round; other triggers are ignored.
-		if (other.gameObject.tag == "knife") {
+		// Only objects tagged "knife" end the round, and only while no win has begun; other
+		// triggers are ignored.
+		if (other.gameObject.tag == "knife" && !GameControler.gameWin) {
 			GetComponent<Animator> ().SetTrigger ("death"); //Play Animation
 			TargetKilledByKiller ();
 		} 
 	}
 
 	void TargetKilledByKiller () {  
-		// gameOver is set before gameOverFunc, so that call already sees it.
+		// Reached only before a win has begun. gameOver is set before gameOverFunc, so that call
+		// shows the death popup at once.
 		GameControler.gameOver = true;
 		GameControler.gameOverFunc ();
 	}

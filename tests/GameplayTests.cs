@@ -63,13 +63,21 @@ public class GameplayTests {
 	[InlineData (0.1, 3)]
 	[InlineData (12, 2)]
 	[InlineData (32, 1)]
-	[InlineData (44, 0)]
 	public void StarsAndCoinsFollowTheTimeLeft (float waitBeforeWin, int stars) {
 		Play.Start (toLevel + "\nwait " + waitBeforeWin + "\nset runTargetDead 1\nwait 8.1");
 		for (int i = 1; i <= 3; i++) Assert.Equal (i <= stars, Play.Active ("star" + i));
 		int coins = int.Parse (Text ("coinsWon"));
-		Assert.InRange (coins, (int)(2 * (51.5 - waitBeforeWin)), (int)(2 * (52 - waitBeforeWin)));
+		Assert.InRange (coins, (int)(2 * (59.5 - waitBeforeWin)), (int)(2 * (60 - waitBeforeWin)));
 		Assert.Equal (100 + coins, gameConstants.getMoney ());
+	}
+
+	[Fact]
+	public void AWinBegunWithTenSecondsLeftStopsTheClockAndPaysWithoutStars () {
+		Play.Start (toLevel + "\nwait 50\nset runTargetDead 1\nwait 8.1");
+		Assert.True (Play.Active ("winPopup"));
+		Assert.False (Play.Active ("star1"));
+		Assert.Equal (19, int.Parse (Text ("coinsWon")));
+		Assert.Equal ("00:09", Text ("timetxt"));
 	}
 
 	[Fact]
@@ -103,6 +111,13 @@ public class GameplayTests {
 		Play.Start (toLevel + "\nhit target knife");
 		Assert.Equal ("death", GameObject.Find ("target").GetComponent<Animator> ().state);
 		Assert.True (Play.Active ("lostPopup"));
+	}
+
+	[Fact]
+	public void KnifeAfterTheWinHasBegunChangesNothing () {
+		Play.Start (toLevel + "\nset runTargetDead 1\nhit target knife\nwait 8.1");
+		Assert.NotEqual ("death", GameObject.Find ("target").GetComponent<Animator> ().state);
+		Assert.True (Play.Active ("winPopup"));
 	}
 
 	[Fact]
