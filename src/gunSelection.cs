@@ -22,9 +22,9 @@ public class gunSelection : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// A zero coin balance is taken as a first run: seed 100 coins and mark both paid weapons
-		// locked. A player who spends down to exactly zero gets this reset too.
-		if (PlayerPrefs.GetInt (gameConstants.coinsPreFix) == 0) {
+		// No weapon state stored yet is a first run: seed 100 coins and mark both paid weapons
+		// locked.
+		if (PlayerPrefs.GetInt (gameConstants.gun1) == 0) {
 			PlayerPrefs.SetInt (gameConstants.coinsPreFix, 100);
 			PlayerPrefs.SetInt (gameConstants.gun1, 1);
 			PlayerPrefs.SetInt (gameConstants.gun2, 1);

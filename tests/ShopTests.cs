@@ -89,6 +89,17 @@ public class WeaponShopTests {
 	}
 
 	[Fact]
+	public void AWeaponBoughtWithTheLastCoinsStaysBought () {
+		Play.Start ();
+		PlayerPrefs.SetInt (gameConstants.coinsPreFix, 0);
+		PlayerPrefs.SetInt (gameConstants.gun1, 2);
+		PlayerPrefs.SetInt (gameConstants.gun2, 1);
+		Play.Do (toShop);
+		Assert.Equal ("0", Coins ());
+		Assert.Equal (2, PlayerPrefs.GetInt (gameConstants.gun1));
+	}
+
+	[Fact]
 	public void SlotsStepBetweenTheEnds () {
 		Play.Start (toShop + "\ntap rightBtn");
 		Assert.True (Play.Active ("hoverBoard1"));
