@@ -601,9 +601,9 @@ public class gameControler : MonoBehaviour
 
 
         // A win fires once, when the global count of killed targets equals this level's target
-        // count. The 'once' latch stops Update from starting the win sequence again on every later
-        // frame.
-        if (GameManager.Instance.runTargetDead == levelTargets[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1] && !once)
+        // count, and only before the time is over. The 'once' latch stops Update from starting the
+        // win sequence again on every later frame.
+        if (GameManager.Instance.runTargetDead == levelTargets[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1] && !once && !timeOver)
         {
             once = true;
             gameWin = true;
@@ -649,8 +649,8 @@ public class gameControler : MonoBehaviour
             timetxt.text = string.Format("{0:00}:{1:00}", min, sec);
 
             // Once the timer reaches 3 seconds, timeOver is set even before the loss is triggered.
-            // From then on, the guards of resumeGame and of gameWinFunc for a win begun later no
-            // longer pass; a win begun earlier has already stopped the timer.
+            // From then on no win begins and resumeGame no longer passes; a win begun earlier has
+            // already stopped the timer.
             if (Timer <= 3)
             {
                 timeOver = true;

@@ -81,6 +81,14 @@ public class GameplayTests {
 	}
 
 	[Fact]
+	public void ATargetFallingWithTwoSecondsLeftGivesTheTimeOverPopupAndNoWin () {
+		Play.Start (toLevel + "\nwait 57\nset runTargetDead 1\nwait 10");
+		Assert.True (Play.Active ("timeOverPopup"));
+		Assert.False (Play.Active ("winPopup"));
+		Assert.Equal ("00:00", Text ("timetxt"));
+	}
+
+	[Fact]
 	public void ALowerLevelWinUnlocksNothingAndTheLastLevelHasItsOwnPopup () {
 		Play.Start ();
 		PlayerPrefs.SetInt (gameConstants.Level, 4);
