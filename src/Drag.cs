@@ -14,6 +14,8 @@ public class Drag : MonoBehaviour {
 	Vector3 offset;
 
 	void OnMouseDown(){
+		// The object's screen depth, so the pointer maps onto its plane under any projection.
+		screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 		// Keeping the grab offset stops the object from snapping its centre to the pointer.
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z));
 		if(ActionDownEvent != null) ActionDownEvent();

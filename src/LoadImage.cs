@@ -32,8 +32,11 @@ public class LoadImage : MonoBehaviour
             tex = new Texture2D(4,4, TextureFormat.DXT1, false);
             Link = new WWW(WebUrl);
             yield return Link;
-            Link.LoadImageIntoTexture(tex);
-            GameManager.Instance.texture = tex;
+            if (string.IsNullOrEmpty(Link.error))
+            {
+                Link.LoadImageIntoTexture(tex);
+                GameManager.Instance.texture = tex;
+            }
         }
     }
     IEnumerator GetTextLInk()

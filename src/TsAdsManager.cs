@@ -24,6 +24,7 @@ public class TsAdsManager : MonoBehaviour {
 			FirstTimeFlag = true;
 
 			AndroidUnityIDLoc = PSUnityID;
+			IOSUnityIDLoc = APUnityID;
 			GooglePackageLoc = GooglePackage;
 
 			ShowBannerFirstTime ();
@@ -46,7 +47,7 @@ public class TsAdsManager : MonoBehaviour {
 		#endif
 
 		if (UnityEngine.Advertisements.Advertisement.isSupported)
-			UnityEngine.Advertisements.Advertisement.Initialize(sUnityAppId, true);
+			UnityEngine.Advertisements.Advertisement.Initialize(sUnityAppId, Debug.isDebugBuild);
 	}
 
 	public static void ShowUnityAd()

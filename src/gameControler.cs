@@ -601,9 +601,9 @@ public class gameControler : MonoBehaviour
 
 
         // A win fires once, when the global count of killed targets equals this level's target
-        // count, and only before the time is over. The 'once' latch stops Update from starting the
-        // win sequence again on every later frame.
-        if (GameManager.Instance.runTargetDead == levelTargets[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1] && !once && !timeOver)
+        // count, and only before the time is over or a death has begun the loss. The 'once' latch
+        // stops Update from starting the win sequence again on every later frame.
+        if (GameManager.Instance.runTargetDead == levelTargets[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1] && !once && !timeOver && !gameOver)
         {
             once = true;
             gameWin = true;

@@ -24,11 +24,10 @@ public class prisonerPatroling : MonoBehaviour {
 		if (GameControler.randomPos.Count == 0)
 			return;
 		agent.destination = GameControler.randomPos[destPoint].transform.position;
-		// This loop never ends when randomPos holds one point, because the only index equals
-		// lastPoint.
+		// With a single point there is no other to choose, so it is kept.
 		do{
 			destPoint = UnityEngine.Random.Range (0, GameControler.randomPos.Count);
-		}while(destPoint == lastPoint);
+		}while(destPoint == lastPoint && GameControler.randomPos.Count > 1);
 		lastPoint = destPoint;
 	}
 

@@ -7,14 +7,12 @@ using UnityEngine.AI;
 public class statechecker2 : StateMachineBehaviour {
 	override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
-		// This checks the layer 0 current state, not the entered state, so during a transition it
-		// may still report the old one.
-		if(animator.GetCurrentAnimatorStateInfo(0).IsName("layDown")) {
+		if(stateInfo.IsName("layDown")) {
 			GameObject go = animator.gameObject;
 			go.GetComponent<enemyAI> ().enabled = false;
 			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = true;
 		}
-		if(animator.GetCurrentAnimatorStateInfo(0).IsName("run")) {
+		if(stateInfo.IsName("run")) {
 			GameObject go = animator.gameObject;
 			go.GetComponent<enemyAI> ().enabled = true;
 			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = false;
@@ -22,7 +20,7 @@ public class statechecker2 : StateMachineBehaviour {
 			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().speed = 2;
 		}
 
-		if(animator.GetCurrentAnimatorStateInfo(0).IsName("layDown1")) {
+		if(stateInfo.IsName("layDown1")) {
 			GameObject go = animator.gameObject;
 			go.GetComponent<enemyAI> ().enabled = false;
 			go.GetComponent<UnityEngine.AI.NavMeshAgent> ().isStopped = true;

@@ -61,6 +61,7 @@ namespace UnityEngine {
 		}
 		// A fixed mapping: 100 pixels to a unit.
 		public Vector3 ScreenToWorldPoint (Vector3 p) { return new Vector3 (p.x / 100, p.y / 100, p.z); }
+		public Vector3 WorldToScreenPoint (Vector3 p) { return new Vector3 (p.x * 100, p.y * 100, p.z); }
 	}
 
 	public class Material : Object {

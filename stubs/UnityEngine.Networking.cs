@@ -50,6 +50,8 @@ namespace UnityEngine {
 			request.SendWebRequest ();
 		}
 
+		public string error { get { return request.error; } }
+
 		// The texture takes the image's bytes, and its size from the PNG header.
 		public void LoadImageIntoTexture (Texture2D tex) {
 			var d = request.downloadHandler.data;

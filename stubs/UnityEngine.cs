@@ -369,6 +369,8 @@ namespace UnityEngine {
 	public static class Debug {
 		public static void Log (object message) { Console.WriteLine (message); }
 		public static void LogError (object message) { Console.WriteLine ("error: " + message); }
+		// The host plays as a release build.
+		public static bool isDebugBuild { get { return false; } }
 	}
 
 	public static class PlayerPrefs {

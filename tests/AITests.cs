@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
@@ -20,6 +21,21 @@ public class AITests {
 		}
 		Assert.True (points.Count > 10);
 		for (int i = 1; i < points.Count; i++) Assert.NotEqual (points [i - 1], points [i]);
+	}
+
+	[Fact]
+	public void APrisonerWithASinglePointWaitsThere () {
+		Play.Start (GameplayTests.toLevel);
+		Find ("prisoner").SetActive (false);
+		var points = Object.FindObjectOfType<gameControler> ().randomPos;
+		points.RemoveRange (1, points.Count - 1);
+		var prisoner = new GameObject ("lonePrisoner");
+		prisoner.transform.position = new Vector3 (5, 0, 5);
+		prisoner.AddComponent<NavMeshAgent> ();
+		prisoner.AddComponent<prisonerPatroling> ();
+		// Without a way out of the choice the frame never ends.
+		Assert.True (Task.Run (() => Play.Do ("wait 5")).Wait (10000));
+		Assert.Equal (points [0].transform.position, prisoner.transform.position);
 	}
 
 	[Fact]

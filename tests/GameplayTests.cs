@@ -115,6 +115,13 @@ public class GameplayTests {
 	}
 
 	[Fact]
+	public void ATargetFallingAfterThePlayerDiedStillLoses () {
+		Play.Start (toLevel + "\nset isPlayerDead true\nwait 2\nset runTargetDead 1\nwait 10");
+		Assert.True (Play.Active ("lostPopup"));
+		Assert.False (Play.Active ("winPopup"));
+	}
+
+	[Fact]
 	public void KnifeInTheTargetLosesAtOnce () {
 		Play.Start (toLevel + "\nhit target knife");
 		Assert.Equal ("death", GameObject.Find ("target").GetComponent<Animator> ().state);
