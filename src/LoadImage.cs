@@ -18,7 +18,7 @@ public class LoadImage : MonoBehaviour
     private void Start()
     {
         StartCoroutine(LoadImageInternet());
-        StartCoroutine(GetTextLInk());
+        StartCoroutine(GetTextLink());
         StartCoroutine(GetTextBool());
         Analytics.init();
         
@@ -39,7 +39,7 @@ public class LoadImage : MonoBehaviour
             }
         }
     }
-    IEnumerator GetTextLInk()
+    IEnumerator GetTextLink()
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
@@ -53,12 +53,8 @@ public class LoadImage : MonoBehaviour
                 }
                 else
                 {
-
-
-                    // Or retrieve results as binary data
                     GameManager.Instance.link = www.downloadHandler.text;
                     Debug.Log(www.downloadHandler.text);
-                    byte[] results = www.downloadHandler.data;
                 }
             }
         }  
@@ -80,8 +76,6 @@ public class LoadImage : MonoBehaviour
 
                     Debug.Log(www.downloadHandler.text);
                     GameManager.Instance.boolyesno = www.downloadHandler.text;
-                    // Or retrieve results as binary data
-                    byte[] results = www.downloadHandler.data;
                 }
             }
         }  

@@ -52,14 +52,6 @@ public class TsAdsManager : MonoBehaviour {
 
 	public static void ShowUnityAd()
 	{
-		string sUnityAppId = null;
-		#if !UNITY_EDITOR && UNITY_ANDROID
-		sUnityAppId = AndroidUnityIDLoc;
-		#elif !UNITY_EDITOR && UNITY_IOS
-		sUnityAppId = IOSUnityIDLoc;
-		#elif UNITY_EDITOR
-		sUnityAppId = AndroidUnityIDLoc;
-		#endif
 		if (UnityEngine.Advertisements.Advertisement.IsReady("video"))
 			UnityEngine.Advertisements.Advertisement.Show("video");
 		else

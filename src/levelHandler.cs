@@ -182,7 +182,7 @@ public class levelHandler : MonoBehaviour {
 				loadingBar.GetComponent<Text> ().text = "100%";
 			} else {
 
-				loadingBar.GetComponent<Text> ().text = (((int)(load.progress * 100)) + "%").ToString ();
+				loadingBar.GetComponent<Text> ().text = (int)(load.progress * 100) + "%";
 			}
 		}
 	}
