@@ -8,7 +8,7 @@ public class gameControler : MonoBehaviour
 {
 
     public List<GameObject> targetsList = new List<GameObject>();
-    bool stopReapeat;
+    bool stopRepeat;
     bool startBoost;
     float boosttime;
     public GameObject levelsParent;
@@ -75,8 +75,8 @@ public class gameControler : MonoBehaviour
     bool firstTime;
     int countRates;
     bool playAnim;
-    bool once;
-    bool once1;
+    bool winOnce;
+    bool deathOnce;
     [HideInInspector]
     public bool playGame;
     float Timer;
@@ -252,13 +252,13 @@ public class gameControler : MonoBehaviour
 
     public void hidegamestory()
     {
-        // stopReapeat makes this a one-time start. Later calls cannot restart the timer or re-show
+        // stopRepeat makes this a one-time start. Later calls cannot restart the timer or re-show
         // the controls.
-        if (!stopReapeat)
+        if (!stopRepeat)
         {
             starttime = true;
             playGame = true;
-            stopReapeat = true;
+            stopRepeat = true;
             Story.SetActive(false);
             showControls();
             gameLevels[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1].SetActive(true);
@@ -381,12 +381,10 @@ public class gameControler : MonoBehaviour
 
     void activeStars()
     {
-        float time = 0;
-
         // The coin reward is twice the remaining seconds, truncated. For example, 42.7 s left
         // gives 85 coins and two stars. With 10 s or less left, no stars are shown, but coins are
         // still paid.
-        time = 2 * Timer;
+        float time = 2 * Timer;
 
         if (Timer > 10 && Timer < 30)
         {
@@ -601,11 +599,11 @@ public class gameControler : MonoBehaviour
 
 
         // A win fires once, when the global count of killed targets equals this level's target
-        // count, and only before the time is over or a death has begun the loss. The 'once' latch
+        // count, and only before the time is over or a death has begun the loss. The winOnce latch
         // stops Update from starting the win sequence again on every later frame.
-        if (GameManager.Instance.runTargetDead == levelTargets[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1] && !once && !timeOver && !gameOver)
+        if (GameManager.Instance.runTargetDead == levelTargets[PlayerPrefs.GetInt(gameConstants.currentLevel) - 1] && !winOnce && !timeOver && !gameOver)
         {
-            once = true;
+            winOnce = true;
             gameWin = true;
             // The clock stops as the win begins; the win popup pays for the seconds left now.
             starttime = false;
@@ -630,9 +628,9 @@ public class gameControler : MonoBehaviour
 
         // Death starts the loss only if a win has not already begun. The result popup follows 4
         // seconds later.
-        if (GameManager.Instance.isPlayerDead && !gameOver && !once1 && !gameWin)
+        if (GameManager.Instance.isPlayerDead && !gameOver && !deathOnce && !gameWin)
         {
-            once1 = true;
+            deathOnce = true;
             gameOver = true;
             hideControls();
             Invoke(nameof(gameOverFunc), 4);
